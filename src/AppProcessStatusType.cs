@@ -1,0 +1,9 @@
+namespace DeliveryMobile
+{
+    public enum AppProcessStatusType
+    {
+        None,
+        Processing,
+        Completed
+    }
+}

@@ -1,0 +1,87 @@
+// Stand-in for Android.Graphics: Android's ARGB colour, drawables and typefaces. Nothing is drawn.
+namespace Android.Graphics
+{
+    public struct Color
+    {
+        private readonly uint argb;
+
+        public Color(int argb)
+        {
+            this.argb = unchecked((uint)argb);
+        }
+
+        public static Color Transparent => new Color(0);
+
+        public static Color Argb(int alpha, int red, int green, int blue) =>
+            new Color((alpha & 0xff) << 24 | (red & 0xff) << 16 | (green & 0xff) << 8 | (blue & 0xff));
+
+        public byte A => (byte)(argb >> 24);
+        public byte R => (byte)(argb >> 16);
+        public byte G => (byte)(argb >> 8);
+        public byte B => (byte)argb;
+
+        public int ToArgb() => unchecked((int)argb);
+
+        public override string ToString() => $"#{argb:x8}";
+    }
+
+    public enum TypefaceStyle
+    {
+        Normal = 0,
+        Bold = 1
+    }
+
+    public class Typeface : Java.Lang.Object
+    {
+        private Typeface(string familyName, TypefaceStyle style)
+        {
+            FamilyName = familyName;
+            Style = style;
+        }
+
+        public static Typeface Default { get; } = new Typeface(null, TypefaceStyle.Normal);
+
+        public static Typeface Create(string familyName, TypefaceStyle style) => new Typeface(familyName, style);
+
+        public string FamilyName { get; }
+        public TypefaceStyle Style { get; }
+    }
+}
+
+namespace Android.Graphics.Drawables
+{
+    public class Drawable : Java.Lang.Object
+    {
+        private readonly string path;
+
+        protected Drawable()
+        {
+        }
+
+        private Drawable(string path)
+        {
+            this.path = path;
+        }
+
+        /// <summary>Decodes an image file; null when there is no such file or it is empty.</summary>
+        public static Drawable CreateFromPath(string pathName)
+        {
+            var file = new System.IO.FileInfo(pathName);
+            return file.Exists && file.Length > 0 ? new Drawable(pathName) : null;
+        }
+
+        public override string ToString() => System.IO.Path.GetFileName(path);
+    }
+
+    public class ColorDrawable : Drawable
+    {
+        public ColorDrawable(Color color)
+        {
+            Color = color;
+        }
+
+        public Color Color { get; }
+
+        public override string ToString() => Color.ToString();
+    }
+}
