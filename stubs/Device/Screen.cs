@@ -62,15 +62,15 @@ namespace Device
             {
                 return;
             }
-            string id = Host.ResourceName("Id", view.Id);
+            string id = Host.ResourceName("Id", view.Id) is string name ? name + ": " : "";
             string line = view switch
             {
-                Button button when button.Text.Length > 0 => $"[{id}: {button.Text}]",
-                EditText editText => $"{id}: {editText.Text}",
-                TextView textView when textView.Text.Length > 0 => $"{id}: {textView.Text}",
-                DatePicker datePicker => $"{id}: {datePicker.DateTime:yyyy-MM-dd}",
-                TimePicker timePicker => $"{id}: {(int)timePicker.CurrentHour:00}:{(int)timePicker.CurrentMinute:00}",
-                ImageView imageView when imageView.Drawable != null => $"{id}: (image {imageView.Drawable})",
+                Button button when button.Text.Length > 0 => $"[{id}{button.Text}]",
+                EditText editText => $"{id}{editText.Text}",
+                TextView textView when textView.Text.Length > 0 => $"{id}{textView.Text}",
+                DatePicker datePicker => $"{id}{datePicker.DateTime:yyyy-MM-dd}",
+                TimePicker timePicker => $"{id}{(int)timePicker.CurrentHour:00}:{(int)timePicker.CurrentMinute:00}",
+                ImageView imageView when imageView.Drawable != null => $"{id}(image {imageView.Drawable})",
                 _ => null
             };
             if (line != null)
