@@ -760,6 +760,11 @@ namespace DeliveryMobile
             }
 
             basketList.RemoveAt(index);
+            // With the last product gone, the footer and suggestions go too, so the basket shows as empty.
+            if (!basketList.Exists(x => x.ItemType == BasketItemType.Product))
+            {
+                basketList.Clear();
+            }
             DatabaseHelper.SaveBasket(basketList);
             this.RaiseEventChangeBasket(basketList);
 

@@ -36,6 +36,10 @@ namespace DeliveryMobile.Tests
             Assert.DoesNotContain("Маргарита", screen);
             Assert.Contains("Товаров: 3 на сумму 360.00 р.", AppRun.Row(screen, 1));
             Assert.Equal(new[] { ("Кола", 3, 360m) }, DatabaseHelper.GetBasketList().Select(x => (x.Product.Name, x.Count, x.Sum)));
+
+            run.Do("tap 0 btnMinus");
+            run.Do("tap 0 btnMinus");
+            Assert.Equal("== BasketForm ==\ncaptionTextView: КОРЗИНА\nlblEmptyList: Корзина пуста\n", run.Do("tap 0 btnMinus"));
         }
 
         [Fact]
