@@ -49,7 +49,6 @@ namespace Android.App
         internal Activity ResultTo;
         internal int RequestCode;
         internal Result ResultCode = Result.Canceled;
-        internal Intent ResultData;
 
         public Intent Intent { get; set; }
         public Activity Parent { get; internal set; }
@@ -87,19 +86,11 @@ namespace Android.App
 
         public T FindViewById<T>(int id) where T : View => Window.DecorView.FindViewById<T>(id);
 
-        public void StartActivity(Intent intent) => Host.Start(intent, null, -1);
-
         public void StartActivity(Intent intent, Bundle options) => Host.Start(intent, null, -1);
 
         public void StartActivityForResult(Intent intent, int requestCode, Bundle options) => Host.Start(intent, this, requestCode);
 
-        public void SetResult(Result resultCode) => SetResult(resultCode, null);
-
-        public void SetResult(Result resultCode, Intent data)
-        {
-            ResultCode = resultCode;
-            ResultData = data;
-        }
+        public void SetResult(Result resultCode) => ResultCode = resultCode;
 
         public void Finish() => Host.Finish(this);
 

@@ -17,10 +17,6 @@ namespace Android.Content
     {
         private readonly Dictionary<string, object> extras = new Dictionary<string, object>();
 
-        public Intent()
-        {
-        }
-
         public Intent(Context packageContext, Type type)
         {
             Component = type;

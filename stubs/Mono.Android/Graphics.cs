@@ -19,10 +19,6 @@ namespace Android.Graphics
         public byte R => (byte)(argb >> 16);
         public byte G => (byte)(argb >> 8);
         public byte B => (byte)argb;
-
-        public int ToArgb() => unchecked((int)argb);
-
-        public override string ToString() => $"#{argb:x8}";
     }
 
     public enum TypefaceStyle
@@ -75,13 +71,9 @@ namespace Android.Graphics.Drawables
 
     public class ColorDrawable : Drawable
     {
+        // Nothing is drawn: the colour changes nothing on the device.
         public ColorDrawable(Color color)
         {
-            Color = color;
         }
-
-        public Color Color { get; }
-
-        public override string ToString() => Color.ToString();
     }
 }

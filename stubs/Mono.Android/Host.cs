@@ -97,7 +97,7 @@ namespace Android.App
             activity.PerformPause();
             activity.OnDestroy();
             Dialogs.RemoveAll(d => d.Activity == activity || d.Activity.Parent == activity);
-            activity.ResultTo?.OnActivityResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
+            activity.ResultTo?.OnActivityResult(activity.RequestCode, activity.ResultCode, null);
             stack.LastOrDefault()?.PerformResume();
         }
 

@@ -22,7 +22,6 @@ namespace Java.Lang
     public sealed class Boolean : Object
     {
         public static readonly Boolean True = new Boolean(true);
-        public static readonly Boolean False = new Boolean(false);
 
         private Boolean(bool value)
         {
