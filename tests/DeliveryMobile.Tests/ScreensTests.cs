@@ -56,13 +56,15 @@ namespace DeliveryMobile.Tests
         }
 
         [Fact]
-        public void WithAuthorisationRequired_OrderOpensTheLogin_WhichRefusesAShortPhone_AndSignsInANineDigitOne()
+        public void WithAuthorisationRequired_OrderOpensTheLogin_BackLeavesIt_AShortPhoneIsRefused_ANineDigitOneSignsIn()
         {
             using var run = new AppRun();
             AppSettings.BonusSystem.IsActive = false;
             run.Write("config_external.json", "{ \"OrderSendAuthorizationRequired\": true }");
             run.Launch();
 
+            Assert.StartsWith("== ProfileLoginForm ==", run.Do("tap btn_order"));
+            Assert.StartsWith("== BasketForm ==", run.Do("back"));
             Assert.StartsWith("== ProfileLoginForm ==", run.Do("tap btn_order"));
             Assert.EndsWith("(toast) Введите номер телефона из 9 цифр\n", run.Do("tap btnLogin"));
             run.Do("type etPhone 29123456");
@@ -75,18 +77,6 @@ namespace DeliveryMobile.Tests
 
             Assert.StartsWith("== BasketForm ==", run.Do("back"));
             Assert.StartsWith("== OrderCheckoutForm ==", run.Do("tap btn_order"));
-        }
-
-        [Fact]
-        public void Login_LeftWithBack_OpensNoCheckout()
-        {
-            using var run = new AppRun();
-            AppSettings.BonusSystem.IsActive = false;
-            run.Write("config_external.json", "{ \"OrderSendAuthorizationRequired\": true }");
-            run.Launch();
-
-            run.Do("tap btn_order");
-            Assert.StartsWith("== BasketForm ==", run.Do("back"));
         }
 
         [Fact]
