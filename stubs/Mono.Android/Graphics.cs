@@ -29,18 +29,10 @@ namespace Android.Graphics
 
     public class Typeface : Java.Lang.Object
     {
-        private Typeface(string familyName, TypefaceStyle style)
-        {
-            FamilyName = familyName;
-            Style = style;
-        }
+        // No text is drawn on the device: a typeface carries nothing there.
+        public static Typeface Default { get; } = new Typeface();
 
-        public static Typeface Default { get; } = new Typeface(null, TypefaceStyle.Normal);
-
-        public static Typeface Create(string familyName, TypefaceStyle style) => new Typeface(familyName, style);
-
-        public string FamilyName { get; }
-        public TypefaceStyle Style { get; }
+        public static Typeface Create(string familyName, TypefaceStyle style) => new Typeface();
     }
 }
 

@@ -21,14 +21,7 @@ namespace Java.Lang
 
     public sealed class Boolean : Object
     {
-        public static readonly Boolean True = new Boolean(true);
-
-        private Boolean(bool value)
-        {
-            Value = value;
-        }
-
-        internal bool Value { get; }
+        public static readonly Boolean True = new Boolean();
     }
 }
 

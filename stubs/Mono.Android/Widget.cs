@@ -218,9 +218,10 @@ namespace Android.Widget
         {
         }
 
-        public bool Is24HourView { get; private set; }
-
-        public void SetIs24HourView(Java.Lang.Boolean is24HourView) => Is24HourView = is24HourView.Value;
+        // The device shows every time as HH:mm.
+        public void SetIs24HourView(Java.Lang.Boolean is24HourView)
+        {
+        }
 
         public Java.Lang.Integer CurrentHour
         {
