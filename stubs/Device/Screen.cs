@@ -1,5 +1,5 @@
 // The device stand-in's screen and touches: prints what the app shows and carries out the touch
-// commands (tap ID, tap N ID, item N, hold N, type ID TEXT, back) through the Android stand-in.
+// commands (tap ID, tap N ID, item N, hold N, type ID [TEXT], back) through the Android stand-in.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -49,9 +49,9 @@ namespace Device
                 "item" when Row(words.ElementAtOrDefault(1)) != null => List().PerformItemClick(int.Parse(words[1])) ? null : "nothing happens",
                 "hold" when Row(words.ElementAtOrDefault(1)) != null => List().PerformItemLongClick(int.Parse(words[1])) ? null : "nothing happens",
                 "item" or "hold" => "no such row in the list on screen",
-                "type" when words.Length == 3 => Type(Find(words[1]), words[2]),
+                "type" when words.Length >= 2 => Type(Find(words[1]), words.ElementAtOrDefault(2) ?? ""),
                 "back" when words.Length == 1 => Back(),
-                _ => "commands: tap ID | tap N ID | item N | hold N | type ID TEXT | back"
+                _ => "commands: tap ID | tap N ID | item N | hold N | type ID [TEXT] | back"
             });
             return error;
         }

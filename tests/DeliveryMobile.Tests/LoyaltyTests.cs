@@ -7,7 +7,7 @@ namespace DeliveryMobile.Tests
     public class LoyaltyTests
     {
         [Fact]
-        public void KnownPromoCode_ShowsOnTheButton_WithItsDiscountRoundedDown_AndSurvivesARestart()
+        public void KnownPromoCode_ShowsOnTheButton_WithItsDiscountRoundedDown_SurvivesARestart_AndCanBeTakenBack()
         {
             using var run = new AppRun();
             run.Write("config_external.json", "{ \"PromoCodeAvailable\": true, \"BonusDecimalPlaces\": 0 }");
@@ -22,6 +22,14 @@ namespace DeliveryMobile.Tests
             Assert.Contains("[btn_add_promo_code: PIZZA]", screen);
             Assert.Contains("[btn_add_promo_code: PIZZA]", run.Launch());
             Assert.Equal("PIZZA", AppSettings.PromoCode);
+
+            run.Do("tap btn_add_promo_code");
+            run.Do("type etPromoCode");
+            screen = run.Do("tap ButtonOk");
+            Assert.Contains("[btn_add_promo_code: ПРОМОКОД]", screen);
+            Assert.Contains("lblDiscount: Скидка: 37.00 р.\n", AppRun.Row(screen, 2));
+            Assert.DoesNotContain("lblPromoDiscount", AppRun.Row(screen, 2));
+            Assert.Equal("", AppSettings.PromoCode);
         }
 
         [Fact]
