@@ -614,7 +614,7 @@ namespace DeliveryMobile
             // visible in the footer as a problem.
             Basket basketFooter = new Basket { ItemType = BasketItemType.Footer, Product = null, Count = productCount, Sum = sum, BonusAvailableList = null, Discount = decimal.Zero, DiscountByPromoCode = decimal.Zero, DeliverySum = decimal.Zero, CheckinResultProblem = "error", CheckCreateOrderProblem = "error" };
 
-            promoCode = AppSettings.PromoCode;
+            promoCode = AppSettings.PromoCode ?? string.Empty;
             btnPromoCode.SetHidden(true);
 
             // While loyalty is still being calculated, stored results would be stale, so only the

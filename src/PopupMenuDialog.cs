@@ -20,6 +20,14 @@ namespace DeliveryMobile
         private string title = null;
         private string clearText = null;
 
+        /// <summary>
+        /// The system calls this when it recreates the dialog, for example after a rotation. The
+        /// caller's events are lost then, so OnCreate closes the recreated dialog.
+        /// </summary>
+        public PopupMenuDialog() : this(null, null)
+        {
+        }
+
         public PopupMenuDialog(string title, string clearText)
         {
             this.title = title;
@@ -72,6 +80,12 @@ namespace DeliveryMobile
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+
+            // A recreated dialog has no caller left to answer, so it closes.
+            if (savedInstanceState != null)
+            {
+                Dismiss();
+            }
 
             SetStyle(DialogFragmentStyle.Normal, AppConfig.AppThemeLight ? Resource.Style.PopupThemeLight : Resource.Style.PopupTheme);
         }

@@ -40,6 +40,14 @@ namespace DeliveryMobile
         }
 
         /// <summary>
+        /// The system calls this when it recreates the dialog, for example after a rotation. The
+        /// caller's events are lost then, so OnCreate closes the recreated dialog.
+        /// </summary>
+        public PopupOrderDateDialog() : this(string.Empty, null, DateTime.Now)
+        {
+        }
+
+        /// <summary>
         /// cancelText must not be null, because it is upper-cased without a check. A null clearText
         /// hides the clear button.
         /// </summary>
@@ -150,6 +158,12 @@ namespace DeliveryMobile
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+
+            // A recreated dialog has no caller left to answer, so it closes.
+            if (savedInstanceState != null)
+            {
+                Dismiss();
+            }
 
             // The theme is read once, when the dialog is created.
             SetStyle(DialogFragmentStyle.Normal, AppConfig.AppThemeLight ? Resource.Style.PopupThemeLight : Resource.Style.PopupTheme);

@@ -27,6 +27,14 @@ namespace DeliveryMobile
         public event eOnClear OnClear;
 
         /// <summary>
+        /// The system calls this when it recreates the dialog, for example after a rotation. The
+        /// caller's events are lost then, so OnCreate closes the recreated dialog.
+        /// </summary>
+        public PopupOrderTimeDialog() : this(string.Empty, null, DateTime.Now)
+        {
+        }
+
+        /// <summary>
         /// cancelText must not be null, because OnCreateView upper-cases it without a null check. A
         /// null clearText hides the clear button.
         /// </summary>
@@ -66,18 +74,18 @@ namespace DeliveryMobile
             bCancel.Text = cancelText.ToUpper();
             bClear.Text = clearText?.ToUpper();
 
-            // The picker starts at the rounded value, but OK still takes its date from the
-            // unrounded field.
+            // The picker starts at the rounded value, and OK takes its date from it too, so a
+            // time that rounds past midnight keeps the day it rounded into.
             DateTime dt = dateTime.RoundTo5Minute();
             timePicker.CurrentHour = Integer.ValueOf(dt.Hour);
             timePicker.CurrentMinute = Integer.ValueOf(dt.Minute);
 
             bOk.Click += (object sender, System.EventArgs e) =>
             {
-                // This keeps the calendar day of the original value and replaces only the time.
+                // This keeps the calendar day of the rounded value and replaces only the time.
                 // Seconds become zero. For example, an original of 18:47:30 with 19:05 picked on
                 // the wheel gives the same day at 19:05:00.
-                DateTime dateTime = this.dateTime.Date.AddHours((int)timePicker.CurrentHour).AddMinutes((int)timePicker.CurrentMinute);
+                DateTime dateTime = dt.Date.AddHours((int)timePicker.CurrentHour).AddMinutes((int)timePicker.CurrentMinute);
 
                 OnOk?.Invoke(dateTime);
 
@@ -129,6 +137,12 @@ namespace DeliveryMobile
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+
+            // A recreated dialog has no caller left to answer, so it closes.
+            if (savedInstanceState != null)
+            {
+                Dismiss();
+            }
 
             // The style is chosen at creation, so changing AppConfig.AppThemeLight affects only
             // dialogs created afterwards.

@@ -18,6 +18,14 @@ namespace DeliveryMobile
         private string value = null;
         private string cancelText = null;
 
+        /// <summary>
+        /// The system calls this when it recreates the dialog, for example after a rotation. The
+        /// caller's events are lost then, so OnCreate closes the recreated dialog.
+        /// </summary>
+        public PopupPromoCodeDialog() : this(null, null, string.Empty)
+        {
+        }
+
         public PopupPromoCodeDialog(string title, string value, string cancelText)
         {
             this.title = title;
@@ -59,6 +67,12 @@ namespace DeliveryMobile
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+
+            // A recreated dialog has no caller left to answer, so it closes.
+            if (savedInstanceState != null)
+            {
+                Dismiss();
+            }
 
             SetStyle(DialogFragmentStyle.Normal, AppConfig.AppThemeLight ? Resource.Style.PopupThemeLight : Resource.Style.PopupTheme);
         }

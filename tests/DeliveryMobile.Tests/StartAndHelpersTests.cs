@@ -66,10 +66,21 @@ namespace DeliveryMobile.Tests
         }
 
         [Fact]
-        public void TimeDialog_StartsOnTheTimeRoundedToFiveMinutes()
+        public void TimeDialog_StartsOnTheTimeRoundedToFiveMinutes_AndOkKeepsTheDayItRoundedInto()
         {
             using var run = new AppRun(withBasket: false);
             run.Launch();
+
+            DateTime chosen = default;
+            Host.Run(() =>
+            {
+                var dialog = new PopupOrderTimeDialog("Отмена", null, new DateTime(2026, 5, 1, 23, 58, 0));
+                dialog.OnOk += (DateTime dateTime) => chosen = dateTime;
+                dialog.Show(Host.Visible);
+            });
+            Assert.Contains("TimePicker: 00:00", Screen.Render());
+            run.Do("tap ButtonOk");
+            Assert.Equal(new DateTime(2026, 5, 2, 0, 0, 0), chosen);
 
             Host.Run(() => new PopupOrderTimeDialog("Отмена", null, new DateTime(2026, 5, 1, 18, 52, 29)).Show(Host.Visible));
             Assert.Contains("TimePicker: 18:50", Screen.Render());
