@@ -70,9 +70,9 @@ namespace DeliveryMobile
 
             if (Util.IsLight(AppColor.StatusBarBG))
             {
-                if ((int)Build.VERSION.SdkInt > 23)
+                if (Build.VERSION.SdkInt > BuildVersionCodes.M)
                 {
-                    Window.DecorView.SystemUiVisibility = (StatusBarVisibility)8192;
+                    Window.DecorView.SystemUiVisibility = (StatusBarVisibility)SystemUiFlags.LightStatusBar;
                 }
                 else
                 {

@@ -72,6 +72,7 @@ namespace Android.OS
 
     public enum BuildVersionCodes
     {
+        M = 23,
         P = 28
     }
 

@@ -23,6 +23,12 @@ namespace Android.Views
         Visible = 0
     }
 
+    [Flags]
+    public enum SystemUiFlags
+    {
+        LightStatusBar = 8192
+    }
+
     public enum WindowFeatures
     {
         NoTitle = 1
