@@ -196,7 +196,7 @@ namespace DeliveryMobile
 
         private void CheckSource()
         {
-            if ((basketList != null) && (basketList != null) && (basketList.Count > 0))
+            if ((basketList != null) && (basketList.Count > 0))
             {
                 llBottom.SetVisible(true, true);
             }
@@ -262,7 +262,6 @@ namespace DeliveryMobile
             {
                 intent.PutExtra("paramBasketId", basket.Id.ToString());
 
-                intent.PutExtra("paramModifierExList", JsonConvert.SerializeObject(basket.Product.ModifierExList));
                 intent.PutExtra("paramCount", basket.Count);
                 intent.PutExtra("paramIsFromBasket", true);
             }
@@ -376,16 +375,15 @@ namespace DeliveryMobile
         private void ReloadFooter()
         {
             // No adapter means an empty basket, so there is nothing to refresh.
-            if ((BasketListAdapter)lvBasket.Adapter == null)
+            if (lvBasket.Adapter == null)
             {
                 return;
             }
 
             // Saves the scroll position around the redraw so the list does not jump to the top.
             int position = lvBasket.FirstVisiblePosition;
-            int topOffset;
             View v = lvBasket.GetChildAt(0);
-            topOffset = (v == null) ? 0 : v.Top;
+            int topOffset = (v == null) ? 0 : v.Top;
 
             ((BasketListAdapter)lvBasket.Adapter)?.NotifyDataSetChanged();
 
@@ -403,7 +401,7 @@ namespace DeliveryMobile
 
         private void SetPromoCodeButton(string text)
         {
-            RunOnUiThread(new Action(() =>
+            RunOnUiThread(() =>
             {
                 if (!AppSettings.BonusSystem.IsActive || !isPromocodeAvailable)
                 {
@@ -413,7 +411,7 @@ namespace DeliveryMobile
 
                 btnPromoCode.SetVisible(isPromocodeAvailable && AppSettings.BonusSystem.IsActive, true);
                 btnPromoCode.SetText(text == string.Empty ? "Промокод".ToUpper() : text);
-            }));
+            });
         }
 
         #endregion
@@ -455,7 +453,7 @@ namespace DeliveryMobile
             {
                 // A change raised by this form itself only needs the totals redrawn. Changes from
                 // other forms reload the whole basket from the database.
-                if(owner == null || (owner != null && owner == GetType()))
+                if(owner == null || owner == GetType())
                 {
                     RunOnUiThread(() => ReloadFooter());
                     return;
@@ -665,7 +663,7 @@ namespace DeliveryMobile
                         // the products and ahead of free products and upsells.
                         basketList.Add(basketFooter);
 
-                        if (loyality.CheckinResult != null && loyality.CheckinResult.LoyaltyResult?.ProgramResults != null && loyality.CheckinResult.LoyaltyResult?.ProgramResults != null)
+                        if (loyality.CheckinResult != null && loyality.CheckinResult.LoyaltyResult?.ProgramResults != null)
                         {
                             // Free Product
                             if (configExternal.MenuFreeProductVisible)
@@ -796,8 +794,6 @@ namespace DeliveryMobile
 
             if (basketList[index].Count > 0)
             {
-                basketList[index].Count = basketList[index].Count;
-
                 basketList[index].Sum = oldPrice * basketList[index].Count;
 
                 DatabaseHelper.SaveBasket(basketList);
@@ -954,8 +950,7 @@ namespace DeliveryMobile
                             OrderItemId = Guid.NewGuid()
                         };
 
-                        double amount = Convert.ToDouble(item.Count);
-                        orderItemModifier.Amount = Convert.ToDecimal(amount);
+                        orderItemModifier.Amount = item.Count;
                         decimal modifierOldPrice = item.Modifier.GetPriceByTerminal();
                         // Free modifiers keep their default Sum, and their VAT code is not copied.
                         if(modifierOldPrice != decimal.Zero)
@@ -969,7 +964,7 @@ namespace DeliveryMobile
 
                         if (item.IsGroup)
                         {
-                            orderItemModifier.GroupId = new Guid(item.Modifier.GroupId.ToString());
+                            orderItemModifier.GroupId = item.Modifier.GroupId;
                             orderItemModifier.GroupName = item.GroupName;
                         }
 

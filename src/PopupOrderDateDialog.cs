@@ -97,14 +97,12 @@ namespace DeliveryMobile
             // keeps its own default.
             if (minDate > DateTime.MinValue)
             {
-                long minTimeMilliseconds = System.Convert.ToInt64((minDate - epoch).TotalMilliseconds);
-                datePicker.MinDate = minTimeMilliseconds;
+                datePicker.MinDate = System.Convert.ToInt64((minDate - epoch).TotalMilliseconds);
             }
 
             if (maxDate < DateTime.MaxValue)
             {
-                long maxTimeMilliseconds = System.Convert.ToInt64((maxDate - epoch).TotalMilliseconds);
-                datePicker.MaxDate = maxTimeMilliseconds;
+                datePicker.MaxDate = System.Convert.ToInt64((maxDate - epoch).TotalMilliseconds);
             }
 
             bOk.Click += (object sender, EventArgs e) =>
