@@ -20,7 +20,6 @@ namespace Android.Views
     [Flags]
     public enum StatusBarVisibility
     {
-        Visible = 0
     }
 
     [Flags]
